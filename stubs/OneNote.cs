@@ -38,8 +38,6 @@ namespace Microsoft.Office.Interop.OneNote
             foreach (XmlElement change in changes.DocumentElement.SelectNodes("*"))
             {
                 XmlElement page = find(change.GetAttribute("ID"));
-                if (page.ParentNode != section)
-                    throw new ArgumentException("Page " + change.GetAttribute("ID") + " is not in section " + section.GetAttribute("ID"));
                 section.AppendChild(page); //pages end up in the order of the changes
                 if (change.HasAttribute("isSubPage"))
                     page.SetAttribute("isSubPage", change.GetAttribute("isSubPage"));

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Xml;
@@ -26,6 +27,20 @@ public class SortPagesTests
         IEnumerable<string> pages = notebook.GetElementsByTagName("one:Page").Cast<XmlElement>()
             .Select(page => page.GetAttribute("name") + (page.GetAttribute("isSubPage") == "true" ? " (sub)" : ""));
         Assert.Equal(new[] { "Bread", "Cakes", "Soups", "Leek (sub)", "Tomato (sub)" }, pages);
+    }
+
+    [Fact]
+    public void clickOnAPageThatOneNoteLacksShowsTheErrorAndLeavesOneNoteRunning()
+    {
+        string path = Path.GetTempFileName();
+        File.WriteAllText(path, "<one:Notebooks xmlns:one=\"http://schemas.microsoft.com/office/onenote/2007/onenote\" />");
+        ProcessStartInfo start = new ProcessStartInfo("mono", "Example.exe {X}") { UseShellExecute = false, RedirectStandardOutput = true };
+        start.EnvironmentVariables["ONENOTE_HIERARCHY"] = path;
+        Process example = Process.Start(start); //the example does OneNote's part in its own process
+        for (int i = 0; i < 30 && !example.WaitForExit(1000); i++)
+            Process.Start("xdotool", "key Return").WaitForExit(); //presses OK on the add-in's message box
+        Assert.Equal(0, example.ExitCode);
+        Assert.Equal("True", example.StandardOutput.ReadToEnd().Trim());
     }
 
     [Fact]

@@ -38,6 +38,7 @@ namespace SortPagesNameSpace
             // the XML for the update is built.
             Section section = new Section(sectionID); //object to hold the pages that need to be reordered
             section.Pages = loadAllPagesInSection(sectionID); //calls OneNote for a collection of pages in the current section
+            if (section.Pages == null) return; //the pages could not be fetched, the error is shown
             section.sortPages();
             updateSection(section);
         }
@@ -53,9 +54,7 @@ namespace SortPagesNameSpace
             catch (Exception ex)
             {
                 showErrorDialog("Could not GetHierachy from OneNote.  Error code: " + ex.Message);
-                // Exits the whole host process, so nothing after a failed fetch runs, including
-                // LoadXml on an empty string.
-                Environment.Exit(-99);
+                return null; //run() stops the sort here; OneNote itself keeps running
             }
                 xmld.LoadXml(s); //this is the xml of all pages in the current section
             XmlNamespaceManager nsmgr = new XmlNamespaceManager(xmld.NameTable); //declare a new namespace for OneNote, match the namespace defined above
@@ -98,7 +97,6 @@ namespace SortPagesNameSpace
             catch (Exception ex)
             {
                 showErrorDialog("Could not UpdateHierachy from OneNote.  Error code: " + ex.Message);
-                Environment.Exit(-99);
             }
         }
         private void showErrorDialog(string error)

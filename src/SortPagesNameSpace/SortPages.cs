@@ -14,8 +14,8 @@ namespace SortPagesNameSpace
         static ApplicationClass onApp;
         private string sectionID;
         /// <summary>
-        /// If OneNote cannot be reached the error is shown but construction continues with
-        /// sectionID unset, so run() will then fail when loading pages.
+        /// If OneNote cannot be reached the error is shown and sectionID stays unset, so run()
+        /// stops before loading pages.
         /// </summary>
         public SortPages(string activePageID) //constructor
         {
@@ -36,6 +36,7 @@ namespace SortPagesNameSpace
         {
             // Order matters: pages must be loaded before sorting, and sorting must finish before
             // the XML for the update is built.
+            if (sectionID == null) return; //OneNote could not be reached, the constructor has shown why
             Section section = new Section(sectionID); //object to hold the pages that need to be reordered
             section.Pages = loadAllPagesInSection(sectionID); //calls OneNote for a collection of pages in the current section
             if (section.Pages == null) return; //the pages could not be fetched, the error is shown

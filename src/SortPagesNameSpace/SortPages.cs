@@ -89,9 +89,8 @@ namespace SortPagesNameSpace
             string updateXml = section.to_OneNoteXML(); //convert the object's data to Xml that OneNote is expecting
             try
             {
-                // The same XML is sent twice; per the existing comment, the first call reorders
-                // and the second applies subpage indentation, so dropping either call changes the
-                // result.
+                // The same XML is sent twice: the first call reorders and the second applies
+                // subpage indentation, so dropping either call changes the result.
                 onApp.UpdateHierarchy(updateXml); //We call this twice because the first call will do the reorder and the second call will make the subpages indented where needed
                 onApp.UpdateHierarchy(updateXml);
             }
@@ -198,7 +197,7 @@ namespace SortPagesNameSpace
         #region IComparable<Page> Members
 
         /// <summary>
-        /// Ordinal-by-culture string comparison on the title; equal titles compare as 0 and
+        /// Culture-sensitive string comparison on the title; equal titles compare as 0 and
         /// List.Sort is not stable, so pages with the same name may swap.
         /// </summary>
         public int CompareTo(Page rhs)
